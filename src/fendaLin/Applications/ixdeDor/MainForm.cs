@@ -118,7 +118,7 @@ namespace fendaLin.Applications.ixdeDor
 				// the batch.
 				Org.BouncyCastle.X509.X509Certificate[] chain = Utils.GetChain(m_certificateActive);
 				//carregar timestamp
-				TSAClientBouncyCastle tsaClient = null;
+				TsaClientBouncyCastle tsaClient = null;
 				OcspClientBouncyCastle ocspClient = null;
 
 				
@@ -133,26 +133,26 @@ namespace fendaLin.Applications.ixdeDor
 					for (int k = 0; k < chain.Length; ++k)
 					{
 						Org.BouncyCastle.X509.X509Certificate cert = chain[k];
-						if (CertificateUtil.GetOCSPURL(cert) != null)
+						if (CertificateUtil.GetOcspUrl(cert) != null)
 						{
-							OCSPURL = CertificateUtil.GetOCSPURL(cert);
+							OCSPURL = CertificateUtil.GetOcspUrl(cert);
 						}
-						if (CertificateUtil.GetTSAURL(cert) != null)
+						if (CertificateUtil.GetTsaUrl(cert) != null)
 						{
-							TSAURL = CertificateUtil.GetTSAURL(cert);
+							TSAURL = CertificateUtil.GetTsaUrl(cert);
 						}
 					}
 				}
 
 				if (TSAURL != string.Empty)
 				{
-					tsaClient = new TSAClientBouncyCastle(TSAURL);
+					tsaClient = new TsaClientBouncyCastle(TSAURL);
 				}
-				// The OCSP URL only decides whether a client is created; the client is built
-				// without it. OCSPURL is only filled while the timestamp box is checked, so
-				// unchecking it also drops OCSP.
+				// The client is built with the signer's certificate, its issuer and the OCSP URL.
+				// OCSPURL is only filled while the timestamp box is checked, so unchecking it
+				// also drops OCSP.
 				if (OCSPURL != string.Empty)
-					ocspClient = new OcspClientBouncyCastle();
+					ocspClient = new OcspClientBouncyCastle(chain[0], chain.Length > 1 ? chain[1] : chain[0], OCSPURL);
 				foreach (string strFileName in listBoxFileSelection.Items)
 				{
 					// Set again on each pass because the message boxes below run the message loop,
@@ -239,7 +239,7 @@ namespace fendaLin.Applications.ixdeDor
 			ref X509Certificate2 cert,
 			System.Security.SecureString ssPIN,
 			Org.BouncyCastle.X509.X509Certificate[] chain,
-			TSAClientBouncyCastle tsaClient,
+			TsaClientBouncyCastle tsaClient,
 			OcspClientBouncyCastle ocspClient,
 			out string strMessage 
 			)
@@ -395,10 +395,10 @@ namespace fendaLin.Applications.ixdeDor
 
 			
 			// Reaches a non-public property of the framework's default proxy wrapper so the
-			// logged-on user's credentials go to an authenticating proxy. GetProperty returns null
-			// if the property is not there.
+			// logged-on user's credentials go to an authenticating proxy. Where the property is
+			// not there (Mono), the default proxy is itself the WebProxy.
 			PropertyInfo piWebProxy = WebRequest.DefaultWebProxy.GetType().GetProperty("WebProxy", BindingFlags.NonPublic | BindingFlags.Instance);
-			WebProxy defaultWebProxy = (WebProxy)piWebProxy.GetValue(WebRequest.DefaultWebProxy, null);
+			WebProxy defaultWebProxy = piWebProxy == null ? (WebProxy)WebRequest.DefaultWebProxy : (WebProxy)piWebProxy.GetValue(WebRequest.DefaultWebProxy, null);
 			defaultWebProxy.UseDefaultCredentials = true;
 
 			// Request bodies are sent straight away instead of first waiting for a 100-Continue
@@ -624,7 +624,7 @@ namespace fendaLin.Applications.ixdeDor
 					break;
 				case ClientID.VALSAVIA:
 					strURL = "http://www.town-11.example";
-					imgLogo = Resources.IMG_VILA_CONDE;
+					imgLogo = Resources.IMG_VALSAVIA;
 					break;
 				case ClientID.SELBENEX:
 					strURL = "http://www.town-12.example";
