@@ -183,9 +183,10 @@ namespace fendaLin.Applications.SigningCore
         {
             try
             {
-                if (ssPIN != null && ssPIN.Length > 0)
+                RSACryptoServiceProvider rsa = card.PrivateKey as RSACryptoServiceProvider;
+                // The PIN goes to the key's CSP container (a card); a key without one (Mono's store) has none to take it.
+                if (ssPIN != null && ssPIN.Length > 0 && rsa != null && !string.IsNullOrEmpty(rsa.CspKeyContainerInfo.KeyContainerName))
                 {
-                    RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)card.PrivateKey;
                     CspParameters csp = new CspParameters(rsa.CspKeyContainerInfo.ProviderType, rsa.CspKeyContainerInfo.ProviderName, rsa.CspKeyContainerInfo.KeyContainerName, null, ssPIN);
                     csp.KeyNumber = (int)rsa.CspKeyContainerInfo.KeyNumber;
                     card = new X509Certificate2(card.RawData);
