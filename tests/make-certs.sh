@@ -55,8 +55,17 @@ ess_cert_id_alg = sha1
 CNF
 # A CA name of its own each run, so that a store holding earlier runs' CAs still builds this chain.
 openssl req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -days 3650 -subj "/CN=ixdeDor Teste CA $(date +%s%N)" 2>/dev/null
+# Mono's store hands a key to BoringSSL with D padded to the modulus' length and P, Q, DP, DQ and
+# InverseQ to half of it; where that leaves a 00 before a byte under 80 the key is dropped. Such
+# keys (about 1 in 30) are made again.
+full_length() {
+  openssl rsa -in $1 -text -noout | awk '/^[a-zA-Z]/{n=$1} /^ /{c[n]+=gsub(/[0-9a-f][0-9a-f]/,"")}
+    END{exit !(c["privateExponent:"]>=256 && c["prime1:"]>=128 && c["prime2:"]>=128 &&
+               c["exponent1:"]>=128 && c["exponent2:"]>=128 && c["coefficient:"]>=128)}'
+}
 for NAME in signer offline tsa; do
-  openssl req -newkey rsa:2048 -nodes -keyout $NAME.key -out $NAME.csr -subj "/CN=ixdeDor Teste ${NAME^}" 2>/dev/null
+  until openssl genrsa -out $NAME.key 2048 2>/dev/null && full_length $NAME.key; do :; done
+  openssl req -new -key $NAME.key -out $NAME.csr -subj "/CN=ixdeDor Teste ${NAME^}" 2>/dev/null
 done
 openssl ca -batch -notext -config openssl.cnf -extensions signer -in signer.csr -out signer.crt 2>/dev/null
 openssl ca -batch -notext -config openssl.cnf -extensions offline -in offline.csr -out offline.crt 2>/dev/null
