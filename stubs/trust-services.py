@@ -37,7 +37,7 @@ class Handler(BaseHTTPRequestHandler):
             done = subprocess.run(["openssl"] + [a.format(req=req, resp=resp) for a in args],
                                   cwd=CERTDIR, capture_output=True)
             if done.returncode != 0:
-                return self.send_error(400, done.stderr.decode(errors="replace").splitlines()[-1:][0][:200])
+                return self.send_error(400, "openssl " + args[0] + " refused the request")
             with open(resp, "rb") as f:
                 self.reply(f.read(), content_type)
 
