@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Security;
 using System.Security.Cryptography.X509Certificates;
+using fendaLin.Applications.ixdeDor;
 using fendaLin.Applications.SigningCore;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -52,7 +54,7 @@ namespace ixdeDor.Tests
         }
 
         /// <summary>As buttonSign_Click and SignFile call it; MainForm builds the clients from the chain when the timestamp box is checked.</summary>
-        static bool Sign(string src, X509Certificate2 cert, bool timestamp, out string error, ITsaClient tsa = null)
+        static bool Sign(string src, X509Certificate2 cert, bool timestamp, out string error, ITsaClient tsa = null, bool detached = true)
         {
             string dst = src.Remove(src.Length - 4) + "_signed.pdf";
             Org.BouncyCastle.X509.X509Certificate[] chain = Utils.GetChain(cert);
@@ -63,7 +65,7 @@ namespace ixdeDor.Tests
                 ocsp = new OcspClientBouncyCastle(chain[0], chain[1], CertificateUtil.GetOcspUrl(chain[0]));
             }
             error = null;
-            return Utils.Sign(src, dst, ref cert, new SecureString(), chain, tsa, ocsp, "", "", DateTime.Now, Utils.HasSignature(src), ref error, true);
+            return Utils.Sign(src, dst, ref cert, new SecureString(), chain, tsa, ocsp, "", "", DateTime.Now, Utils.HasSignature(src), ref error, detached);
         }
 
         static PdfPkcs7[] Verify(string file)
@@ -77,6 +79,25 @@ namespace ixdeDor.Tests
                 Assert.True(result[k].Verify());
             }
             return result;
+        }
+
+        [Fact]
+        public void FormLoadsWhereThereIsNoDefaultProxy()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = null;
+            try
+            {
+                using (MainForm form = new MainForm())
+                {
+                    form.Show();
+                    Assert.Equal("<sem certificado selecionado>", ((System.Windows.Forms.Label)typeof(MainForm).GetField("labelCertificate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).Text);
+                }
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+            }
         }
 
         [Fact]
@@ -143,6 +164,11 @@ namespace ixdeDor.Tests
             PdfPkcs7 pk = Verify(Path.Combine(dir, "t_signed.pdf"))[0];
             Assert.NotNull(pk.TimeStampToken);
             Assert.True(pk.VerifyTimestampImprint());
+            Assert.NotNull(pk.Ocsp);
+            // adbe.pkcs7.sha1: the token (with the TSA's chain) and the OCSP answer outgrow the room a bare CMS needs.
+            Assert.True(Sign(MakePdf("t1.pdf"), StoreCertificate("signer"), true, out error, null, false), error);
+            pk = Verify(Path.Combine(dir, "t1_signed.pdf"))[0];
+            Assert.NotNull(pk.TimeStampToken);
             Assert.NotNull(pk.Ocsp);
         }
 

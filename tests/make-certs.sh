@@ -45,7 +45,7 @@ default_tsa = tsa_test
 dir = $DIR
 serial = \$dir/tsaserial
 signer_cert = \$dir/tsa.crt
-certs = \$dir/tsa.crt
+certs = \$dir/tsa-chain.crt
 signer_key = \$dir/tsa.key
 signer_digest = sha256
 default_policy = 1.2.3.4.1
@@ -54,7 +54,9 @@ accuracy = secs:1
 ess_cert_id_alg = sha1
 CNF
 # A CA name of its own each run, so that a store holding earlier runs' CAs still builds this chain.
-openssl req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -days 3650 -subj "/CN=ixdeDor Teste CA $(date +%s%N)" 2>/dev/null
+# A 4096-bit CA and a TSA that sends its chain, as real ones do: a timestamped adbe.pkcs7.sha1
+# signature with its OCSP answer then outgrows 6000 bytes.
+openssl req -x509 -newkey rsa:4096 -nodes -keyout ca.key -out ca.crt -days 3650 -subj "/CN=ixdeDor Teste CA $(date +%s%N)" 2>/dev/null
 # Mono's store hands a key to BoringSSL with D padded to the modulus' length and P, Q, DP, DQ and
 # InverseQ to half of it; where that leaves a 00 before a byte under 80 the key is dropped. Such
 # keys (about 1 in 30) are made again.
@@ -70,6 +72,7 @@ done
 openssl ca -batch -notext -config openssl.cnf -extensions signer -in signer.csr -out signer.crt 2>/dev/null
 openssl ca -batch -notext -config openssl.cnf -extensions offline -in offline.csr -out offline.crt 2>/dev/null
 openssl ca -batch -notext -config openssl.cnf -extensions tsa_cert -in tsa.csr -out tsa.crt 2>/dev/null
+cat tsa.crt ca.crt > tsa-chain.crt
 openssl ca -gencrl -config openssl.cnf -out ca.pem.crl 2>/dev/null
 openssl crl -in ca.pem.crl -outform DER -out ca.crl
 certmgr -add -c Trust ca.crt >/dev/null

@@ -10,6 +10,8 @@ using System.Net;
 using System.Security;
 using System.Xml;
 using iTextSharp.text.pdf.security;
+using Org.BouncyCastle.Asn1;
+using Org.BouncyCastle.Asn1.Ocsp;
 
 namespace fendaLin.Applications.SigningCore
 {
@@ -127,6 +129,7 @@ namespace fendaLin.Applications.SigningCore
                 dic.Location = sap.Location;
             sap.CryptoDictionary = dic;
             int contentEstimated = 6000;
+            contentEstimated += (ocsp == null ? 0 : ocsp.Length) + (tsaClient != null ? tsaClient.GetTokenSizeEstimate() : strURLTimeStamp == string.Empty ? 0 : new TsaClientBouncyCastle(strURLTimeStamp).GetTokenSizeEstimate());
             System.util.INullValueDictionary<PdfName, int> exc = new System.util.NullValueDictionary<PdfName, int>();
             exc[PdfName.Contents] = contentEstimated * 2 + 2;
 
@@ -177,14 +180,14 @@ namespace fendaLin.Applications.SigningCore
             return chain;
         }
         /// <summary>
-        /// Signs with the PIN given to the key's CSP. detached: a CMS over the byte range; otherwise SignHashed's adbe.pkcs7.sha1.
+        /// detached: a CMS over the byte range; otherwise SignHashed's adbe.pkcs7.sha1.
         /// </summary>
         public static bool Sign(string strFileNameOriginal, string strFileNameResult, ref X509Certificate2 card, SecureString ssPIN, Org.BouncyCastle.X509.X509Certificate[] chain, ITsaClient tsaClient, IOcspClient ocspClient, string strReason, string strLocation, DateTime dtDate, bool bAppend, ref string strErrorMessage, bool detached)
         {
             try
             {
                 RSACryptoServiceProvider rsa = card.PrivateKey as RSACryptoServiceProvider;
-                // The PIN goes to the key's CSP container (a card); a key without one (Mono's store) has none to take it.
+                // The PIN goes to the key's CSP container (a card); Mono's store keys have none.
                 if (ssPIN != null && ssPIN.Length > 0 && rsa != null && !string.IsNullOrEmpty(rsa.CspKeyContainerInfo.KeyContainerName))
                 {
                     CspParameters csp = new CspParameters(rsa.CspKeyContainerInfo.ProviderType, rsa.CspKeyContainerInfo.ProviderName, rsa.CspKeyContainerInfo.KeyContainerName, null, ssPIN);
@@ -312,7 +315,7 @@ namespace fendaLin.Applications.SigningCore
         {
             if (basicResponse == null)
                 throw new Exception("Sem resposta OCSP.");
-            return new Org.BouncyCastle.Asn1.Ocsp.OcspResponse(new Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus(Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus.Successful), new Org.BouncyCastle.Asn1.Ocsp.ResponseBytes(Org.BouncyCastle.Asn1.Ocsp.OcspObjectIdentifiers.PkixOcspBasic, new Org.BouncyCastle.Asn1.DerOctetString(basicResponse))).GetEncoded();
+            return new OcspResponse(new OcspResponseStatus(OcspResponseStatus.Successful), new ResponseBytes(OcspObjectIdentifiers.PkixOcspBasic, new DerOctetString(basicResponse))).GetEncoded();
         }
 
         #region Assinar Hash
@@ -328,7 +331,7 @@ namespace fendaLin.Applications.SigningCore
                 cmsSigner.IncludeOption = X509IncludeOption.EndCertOnly;
                 // adbe-revocationInfoArchival: SEQUENCE { [1] SEQUENCE OF OCSPResponse }
                 if (ocsp != null)
-                    cmsSigner.SignedAttributes.Add(new AsnEncodedData("1.2.840.113583.1.1.8", new Org.BouncyCastle.Asn1.DerSequence(new Org.BouncyCastle.Asn1.DerTaggedObject(true, 1, new Org.BouncyCastle.Asn1.DerSequence(Org.BouncyCastle.Asn1.Asn1Object.FromByteArray(EncodeOcspResponse(ocsp))))).GetEncoded()));
+                    cmsSigner.SignedAttributes.Add(new AsnEncodedData("1.2.840.113583.1.1.8", new DerSequence(new DerTaggedObject(true, 1, new DerSequence(Asn1Object.FromByteArray(EncodeOcspResponse(ocsp))))).GetEncoded()));
                 signedCms.ComputeSignature(cmsSigner, false);
                 if (strURLTimeStamp == string.Empty && tsaClient == null)
                     signature = signedCms.Encode();

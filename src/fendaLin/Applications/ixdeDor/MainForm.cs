@@ -396,10 +396,12 @@ namespace fendaLin.Applications.ixdeDor
 			
 			// Reaches a non-public property of the framework's default proxy wrapper so the
 			// logged-on user's credentials go to an authenticating proxy. Where the property is
-			// not there (Mono), the default proxy is itself the WebProxy.
-			PropertyInfo piWebProxy = WebRequest.DefaultWebProxy.GetType().GetProperty("WebProxy", BindingFlags.NonPublic | BindingFlags.Instance);
-			WebProxy defaultWebProxy = piWebProxy == null ? (WebProxy)WebRequest.DefaultWebProxy : (WebProxy)piWebProxy.GetValue(WebRequest.DefaultWebProxy, null);
-			defaultWebProxy.UseDefaultCredentials = true;
+			// not there (Mono), the default proxy is itself the WebProxy. Without a default proxy
+			// (disabled), or with one of another kind, there is none to set.
+			PropertyInfo piWebProxy = WebRequest.DefaultWebProxy?.GetType().GetProperty("WebProxy", BindingFlags.NonPublic | BindingFlags.Instance);
+			WebProxy defaultWebProxy = (piWebProxy == null ? WebRequest.DefaultWebProxy : piWebProxy.GetValue(WebRequest.DefaultWebProxy, null)) as WebProxy;
+			if (defaultWebProxy != null)
+				defaultWebProxy.UseDefaultCredentials = true;
 
 			// Request bodies are sent straight away instead of first waiting for a 100-Continue
 			// reply.
