@@ -25,7 +25,7 @@ namespace fendaLin.Applications.SigningCore
             IList<string> names = af.GetSignatureNames();
             for (int k = 0; k < names.Count; ++k)
             {
-                String name = (String)names[k];
+                String name = names[k];
                 bool blnCoversWholeDocumentSigned = af.SignatureCoversWholeDocument(name);
                 string strSignInfo = af.GetRevision(name) + " of " + af.TotalRevisions;
 
@@ -348,7 +348,7 @@ namespace fendaLin.Applications.SigningCore
                         byte[] data = hash.ComputeHash(signature1);
                         byte[] timestampStream = tsaClient != null ? tsaClient.GetTimeStampToken(null, data) : X509Utils.GetTimestampToken(strURLTimeStamp, null, null, data);
 
-                        Dictionary<Org.BouncyCastle.Asn1.DerObjectIdentifier, object> attributes = new Dictionary<Org.BouncyCastle.Asn1.DerObjectIdentifier, object>();
+                        Dictionary<DerObjectIdentifier, object> attributes = new Dictionary<DerObjectIdentifier, object>();
                         Org.BouncyCastle.Asn1.Asn1Object asn1Object = new Org.BouncyCastle.Asn1.Asn1InputStream(timestampStream).ReadObject();
                         Org.BouncyCastle.Asn1.DerSet attributeValues = new Org.BouncyCastle.Asn1.DerSet(asn1Object);
                         Org.BouncyCastle.Asn1.Cms.Attribute timestampAttribute = new Org.BouncyCastle.Asn1.Cms.Attribute(new Org.BouncyCastle.Asn1.DerObjectIdentifier("1.2.840.113549.1.9.16.2.14"), attributeValues);
