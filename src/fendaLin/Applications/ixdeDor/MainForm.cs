@@ -743,8 +743,7 @@ namespace fendaLin.Applications.ixdeDor
 			{
 				if (strFiles != string.Empty)
 				{
-					string str = string.Empty;
-					MessageBox.Show(str+"Não foi possível inserir LTV nos seguintes ficheiros:\n" + strFiles, "Inserir LTV em ficheiros");
+					MessageBox.Show("Não foi possível inserir LTV nos seguintes ficheiros:\n" + strFiles, "Inserir LTV em ficheiros");
 				}
 				else
 					MessageBox.Show("Inserido LTV com sucesso.\n(Os ficheiros assinados ficaram com o sufixo '_LTV')", "Inserir LTV em ficheiros");
